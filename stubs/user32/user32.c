@@ -31,8 +31,9 @@ int GetWindowThreadProcessId(int hWnd, int *pid)
 	XResClientIdValue *ids = NULL;
 	if (XResQueryClientIds(d, 1, &spec, &n, &ids) == Success)
 	{
-		for (long i = 0; i < n; i++)
-			if (XResGetClientPid(&ids[i]) > 0) *pid = XResGetClientPid(&ids[i]);
+		for (long i = 0; i < n && *pid <= 0; i++)
+			*pid = XResGetClientPid(&ids[i]);
+		if (*pid < 0) *pid = 0;
 		XResClientIdsDestroy(n, ids);
 	}
 	XCloseDisplay(d);
