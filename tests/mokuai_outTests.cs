@@ -98,6 +98,18 @@ namespace tests
 
             Assert.Equal(列表.GetItemRect(5).Height * 6 + 列表.Top + 22 + 5, 窗体.Height);
             Assert.InRange(窗体.Width, 100, (int)(Screen.PrimaryScreen.WorkingArea.Width / 3.6));
+
+            // From a worker thread, without fitting the window, the list is shown on its own thread.
+            // Pending events are handled first: Mono's DoEvents on a worker thread would handle them there.
+            列表.Visible = false;
+            Application.DoEvents();
+            Control.CheckForIllegalCrossThreadCalls = true;
+            Exception 异常 = null;
+            var 线程 = new System.Threading.Thread(() => { try { 列表.bdsj1绑定数据_调整宽高_禁止高度超屏_禁止产生水平滚动条(数列, new Point(), 100, true, "isfolder", false); } catch (Exception ex) { 异常 = ex; } });
+            线程.Start();
+            while (线程.IsAlive) { Application.DoEvents(); }
+            Assert.Null(异常);
+            Assert.True(列表.Visible);
         }
 
         [Fact]

@@ -108,7 +108,7 @@ namespace mokuai_out
                             // item is added per row, in order.
                             if (i < 超级列表框.Items.Count)
                             {
-                                超级列表框.Items[i].ToolTipText = (表格类型名称流.Length) > 32 ? 表格类型名称流 : ""; 
+                                超级列表框.Items[i].ToolTipText = (表格类型名称流?.Length ?? 0) > 32 ? 表格类型名称流 : ""; 
                             }
                         }
                     });
@@ -135,7 +135,7 @@ namespace mokuai_out
                 return;
             }
 
-            超级列表框.Visible = true;
+            sub.aqxg1安全修改1阻塞主线程(超级列表框, () => { 超级列表框.Visible = true; });
         }
 
 
@@ -879,7 +879,7 @@ namespace mokuai_out
         /// <param name="区分大小写"></param>
         /// <param name="源文本null空_返回值">源文本null空_返回值，！默认是返回false值</param>
         /// <returns></returns>
-        public static bool sfpp1是否匹配_正则(this string 待匹配文本, string 正则表达式, bool 区分大小写 = true, bool 源文本null空_返回值 = false) { if (待匹配文本.sfwk1为空_是否()) { return 源文本null空_返回值; } return ((区分大小写) ? (Regex.IsMatch(待匹配文本, 正则表达式)) : (Regex.IsMatch(待匹配文本.ToLower(), 正则表达式.ToLower()))); }
+        public static bool sfpp1是否匹配_正则(this string 待匹配文本, string 正则表达式, bool 区分大小写 = true, bool 源文本null空_返回值 = false) { if (待匹配文本.sfwk1为空_是否()) { return 源文本null空_返回值; } return ((区分大小写) ? (Regex.IsMatch(待匹配文本, 正则表达式)) : (Regex.IsMatch(待匹配文本, 正则表达式, RegexOptions.IgnoreCase))); }
 
         /// <summary>
         /// 批量删掉匹配到的文本内的正则

@@ -74,14 +74,15 @@ namespace 打开鼠标所在窗口路径
 					//打开 进程PID所指的 路径
 					Process.Start(si1);
 					// The form closes only after a handle was found; if the pointer is over no
-					// window, or any call throws, the empty catch swallows it and the form stays
-					// open.
+					// window the form stays open, and if any call throws, its message is shown
+					// and the form stays open.
 					this.Close();
 
 				}
 			}
-			catch (Exception)
+			catch (Exception ex)
 			{
+				MessageBox.Show(ex.Message);
 			}
 		}
 
