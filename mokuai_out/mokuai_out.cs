@@ -4,8 +4,8 @@ using System.Reflection;
 using System.Text.RegularExpressions;
 
 using txt = mokuai_out.wb1文本;
-using gjjh = mokuai_out.cx9程序;
-using sub = mokuai_out.kj1控件;
+using cx = mokuai_out.cx9程序;
+using kj = mokuai_out.kj1控件;
 using sys = mokuai_out.xt1系统;
 using fs = mokuai_out.fs1反射;
 using zz = mokuai_out.zz1正则;
@@ -67,7 +67,7 @@ namespace mokuai_out
             System.Windows.Forms.Application.DoEvents();
             if (中止_函数_返回是否返回 != null && 中止_函数_返回是否返回()) { return; }
 
-            sub.aqxg1安全修改1阻塞主线程(超级列表框, () => { 超级列表框.Items.Clear(); });
+            kj.aqxg1安全修改1阻塞主线程(超级列表框, () => { 超级列表框.Items.Clear(); });
 
             for (var 序号 = 0; 序号 < 数列.Count; 序号++)
             {
@@ -79,7 +79,7 @@ namespace mokuai_out
                 if (txt.sfwk1为空_是否(是否文件夹_列标题_为空将不载入文件夹图标))
                 {
                     if (中止_函数_返回是否返回 != null && 中止_函数_返回是否返回()) { return; }
-                    sub.aqxg1安全修改1阻塞主线程(zct主窗体, () => { 超级列表框.Items.Add(数列[i].ToString()); });
+                    kj.aqxg1安全修改1阻塞主线程(zct主窗体, () => { 超级列表框.Items.Add(数列[i].ToString()); });
                 }
                 else
                 {
@@ -89,7 +89,7 @@ namespace mokuai_out
 
                     if (中止_函数_返回是否返回 != null && 中止_函数_返回是否返回()) { return; }
 
-                    sub.aqxg1安全修改1阻塞主线程(超级列表框, () =>
+                    kj.aqxg1安全修改1阻塞主线程(超级列表框, () =>
                     {
                         // Flag values 1, 9 and 10 count as folders. They get image index 0 and,
                         // optionally, a "▸" subitem. Any other value, including -1 from a missing
@@ -103,12 +103,12 @@ namespace mokuai_out
 
                             // The "lei" property is cut to its first 64 characters. A tooltip is
                             // set only when the text is longer than 32 characters.
-                            var 表格类型名称流 = (fs.qsxz取属性值_失败返回null(数列[i], "lei")?.ToString().qwbzb取文本左边_错误长度返回原文本(64));
+                            var 表格类型名称 = (fs.qsxz取属性值_失败返回null(数列[i], "lei")?.ToString().qwbzb取文本左边_错误长度返回原文本(64));
                             // Item i matches row i because the list was cleared and exactly one
                             // item is added per row, in order.
                             if (i < 超级列表框.Items.Count)
                             {
-                                超级列表框.Items[i].ToolTipText = (表格类型名称流?.Length ?? 0) > 32 ? 表格类型名称流 : ""; 
+                                超级列表框.Items[i].ToolTipText = (表格类型名称?.Length ?? 0) > 32 ? 表格类型名称 : ""; 
                             }
                         }
                     });
@@ -118,7 +118,7 @@ namespace mokuai_out
 
                 // The row object is stored in the item's Tag. The bounds check skips rows whose
                 // item was not added.
-                sub.aqxg1安全修改1阻塞主线程(超级列表框, () => { var 条目数量流 = 超级列表框.Items.Count; if (i >= 0 && i < 条目数量流) { 超级列表框.Items[i].Tag = 行对象; } });
+                kj.aqxg1安全修改1阻塞主线程(超级列表框, () => { var 条目数量 = 超级列表框.Items.Count; if (i >= 0 && i < 条目数量) { 超级列表框.Items[i].Tag = 行对象; } });
             }
 
             if (窗口是否适应内容)
@@ -135,7 +135,7 @@ namespace mokuai_out
                 return;
             }
 
-            sub.aqxg1安全修改1阻塞主线程(超级列表框, () => { 超级列表框.Visible = true; });
+            kj.aqxg1安全修改1阻塞主线程(超级列表框, () => { 超级列表框.Visible = true; });
         }
 
 
@@ -580,7 +580,7 @@ namespace mokuai_out
         /// 调试用，调试模式开启时弹窗提示，便于开发测试中发现问题
         /// </summary>
         /// <param name="提示文本"></param>
-        public static void tstc调试弹窗(this string 提示文本) { if (gjjh.tsms调试模式_主弹窗提醒我) { System.Windows.Forms.MessageBox.Show(提示文本); } }
+        public static void tstc调试弹窗(this string 提示文本) { if (cx.tsms调试模式_主弹窗提醒我) { System.Windows.Forms.MessageBox.Show(提示文本); } }
 
         /// <summary>
         /// 在不支持自动调整高度的情况下，返回超级菜单项目的所有高度
@@ -594,12 +594,12 @@ namespace mokuai_out
 
             超级列表框.aqxg1安全修改1阻塞主线程(() =>
             {
-                int 条目高度 = 超级列表框.Items.Count;
-                if (条目高度 <= 0) { 返回值 = 无项目_默认高度; return; }
+                int 条目数量 = 超级列表框.Items.Count;
+                if (条目数量 <= 0) { 返回值 = 无项目_默认高度; return; }
                 // This assumes every item has the same height as the last one. For example, 12
                 // items of 17 px give 204. An empty list returns the default instead.
-                var rect = 超级列表框.GetItemRect(条目高度 - 1);
-                返回值 = rect.Height * 条目高度;
+                var rect = 超级列表框.GetItemRect(条目数量 - 1);
+                返回值 = rect.Height * 条目数量;
             });
 
             return 返回值;

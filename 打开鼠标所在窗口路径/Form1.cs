@@ -12,7 +12,7 @@ namespace 打开鼠标所在窗口路径
 		public static extern IntPtr qckjbzb取控件句柄_坐标(Point 坐标);
 
 		[DllImport("User32.dll", EntryPoint = "GetWindowThreadProcessId")]
-		public static extern int hqckgl获取窗口关联(int 句柄, out int lpWindowName);
+		public static extern int hqckgl获取窗口关联(int 句柄, out int 进程ID);
 		//查询对应的进程ID, 输入 窗口 句柄
 
 		private System.ComponentModel.IContainer components = null;
@@ -65,14 +65,14 @@ namespace 打开鼠标所在窗口路径
 				if (hd != IntPtr.Zero)				//这一步是对 取出 的 句柄 做个检测
 				{
 					int pid = qckpid取窗口PID(hd); //取进程编号
-					string t1 = qjclj1取进程路径(pid);  //这个变量 取 PID 的进程路径
-					ProcessStartInfo si1 = new ProcessStartInfo("Explorer.exe");
+					string 进程路径 = qjclj1取进程路径(pid);  //这个变量 取 PID 的进程路径
+					ProcessStartInfo 启动信息 = new ProcessStartInfo("Explorer.exe");
 					// The path is wrapped in quotes so a path containing spaces reaches Explorer
 					// as one argument; /select makes Explorer open the folder with that file
 					// highlighted.
-					si1.Arguments = "/e,/select,\"" + t1 + "\"";
+					启动信息.Arguments = "/e,/select,\"" + 进程路径 + "\"";
 					//打开 进程PID所指的 路径
-					Process.Start(si1);
+					Process.Start(启动信息);
 					// The form closes only after a handle was found; if the pointer is over no
 					// window the form stays open, and if any call throws, its message is shown
 					// and the form stays open.
