@@ -523,9 +523,7 @@ namespace mokuai_out
     {
         public static int qgd取高度_工作区()
         {
-            System.Drawing.Rectangle 屏幕工作区 = System.Windows.Forms.Screen.PrimaryScreen.WorkingArea;
-            int Height = 屏幕工作区.Height;//能布局的有效高度
-            return Height;
+            return System.Windows.Forms.Screen.PrimaryScreen.WorkingArea.Height;//能布局的有效高度
         }
         public static int qkd取宽度_工作区()
         {
@@ -698,7 +696,7 @@ namespace mokuai_out
         {
             // FindForm is run on the control's thread when called from another thread. The result
             // is null when the control is not on a form.
-            System.Windows.Forms.Form form = new System.Windows.Forms.Form(); /* 针对跨线程的安全执行*/if (控件.InvokeRequired) { 控件.Invoke(new Action(() => { form = 控件.FindForm(); })); } else { form = 控件.FindForm(); }
+            System.Windows.Forms.Form form = null; /* 针对跨线程的安全执行*/if (控件.InvokeRequired) { 控件.Invoke(new Action(() => { form = 控件.FindForm(); })); } else { form = 控件.FindForm(); }
             return form;
         }
 
@@ -736,7 +734,6 @@ namespace mokuai_out
         {
             if (日期时间_文本.sfwk1为空_是否()) { return mrrz默认日期; }
             DateTime 系统换算后的时间;
-            系统换算后的时间 = new DateTime();
             // Parsing follows the current culture. A failure gives 1970-01-01.
             return System.DateTime.TryParse(日期时间_文本.ToString(), out 系统换算后的时间) ? 系统换算后的时间 : mrrz默认日期;
         }
