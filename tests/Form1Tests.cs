@@ -11,7 +11,7 @@ namespace tests
     public class Form1Tests
     {
         [Fact]
-        public void Job6_program_opens_folder_of_window_under_pointer_and_ends()
+        public void Program_opens_folder_of_window_under_pointer_and_ends()
         {
             using (var 窗口 = new Form { StartPosition = FormStartPosition.Manual, Location = new Point(200, 200), Size = new Size(200, 150) })
             {

@@ -62,7 +62,7 @@ namespace tests
         static List<行> 行列(params int[] 标志) { return 标志.Select((f, i) => new 行 { name = "行" + i, isfolder = f }).ToList(); }
 
         [Fact]
-        public void Job1_file_drop_hands_paths_to_callback_and_other_data_is_refused()
+        public void File_drop_hands_paths_to_callback_and_other_data_is_refused()
         {
             string[] 收到 = null;
             表格.sjtrwj1拖入文件_事件(o => 收到 = (string[])o);
@@ -76,7 +76,7 @@ namespace tests
         }
 
         [Fact]
-        public void Job2_bdsj1_binds_rows_with_folder_flags_1_9_10_and_fits_window_to_content()
+        public void Bdsj1_binds_rows_with_folder_flags_1_9_10_and_fits_window_to_content()
         {
             var 数列 = 行列(1, 9, 10, 2, 0, 0);
             数列[4].lei = new string('长', 40);
@@ -113,7 +113,7 @@ namespace tests
         }
 
         [Fact]
-        public void Job2_window_taller_than_work_area_is_clamped_with_room_for_scrollbar()
+        public void Window_taller_than_work_area_is_clamped_with_room_for_scrollbar()
         {
             var 工作区 = Screen.PrimaryScreen.WorkingArea;
             var 数列 = 行列(new int[工作区.Height / 10]);
@@ -132,7 +132,7 @@ namespace tests
         }
 
         [Fact]
-        public void Job3_bdsj2_takes_any_positive_flag_as_folder()
+        public void Bdsj2_takes_any_positive_flag_as_folder()
         {
             var 数列 = 行列(2, 0, -1);
 
@@ -165,7 +165,7 @@ namespace tests
         }
 
         [Fact]
-        public void Job4_DataSetToList_matches_columns_to_properties_ignoring_case()
+        public void DataSetToList_matches_columns_to_properties_ignoring_case()
         {
             var 结果 = mokuai_out.mokuai_out.DataSetToList<记录>(数据集(new object[] { "a", 3, new DateTime(2020, 5, 6) }), 1);
 
@@ -189,7 +189,7 @@ namespace tests
         }
 
         [Fact]
-        public void Job5_sort_rules_compare_numbers_sizes_and_times_instead_of_text()
+        public void Sort_rules_compare_numbers_sizes_and_times_instead_of_text()
         {
             表格.px排序_数值_指定列(new[] { 0 }, new[] { 1 }, new[] { 2 });
 
